@@ -40,6 +40,7 @@ public class Store : MonoBehaviour {
 		onTimeclick=false;
 		
 		var skus = new string[] {"com.galvidor.forestdinosaurhunt.noads",   "com.galvidor.forestdinosaurhunt.unlockallguns", "com.galvidor.forestdinosaurhunt.unlockalllevelsandguns"};
+		GoogleIAB.queryInventory( skus );
 		
 	}
 	void OnDestroy()

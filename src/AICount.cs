@@ -1,0 +1,5 @@
+using UnityEngine;
+
+// switched on and off by activerun
+public class AICount : MonoBehaviour {
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Status : MonoBehaviour {
+	public static Vector3 startpos;
+
+	void Awake () {
+		startpos = transform.position;
+	}
+}
