@@ -129,7 +129,7 @@ public class JobTests
 		Play("Hunt", "hit Dino", "hit Dino", "wait 1");
 		Transform cam = Get("KillCam").transform;
 		Assert.Equal(0.2f, Time.timeScale);
-		Assert.InRange(cam.position.z, -4.9f, 40);
+		Assert.InRange(cam.position.y, 2, 2.5f);
 		Assert.Equal(0, cam.eulerAngles.y);
 		float away = Vector3.Distance(cam.position, Get("DieCam").transform.position);
 		Run("hit Dino", "wait 3");
