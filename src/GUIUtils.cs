@@ -1,14 +1,11 @@
 using UnityEngine;
 
 public class GUIUtils {
-	// the screen height the pages were designed for
-	public static float pageres = 480;
-
 	public static GUITexture FindAndFit(string name)
 	{
 		GUITexture button = GameObject.Find(name).GetComponent<GUITexture>();
 		Rect inset = button.pixelInset;
-		guiControl.buttoncalculations(inset.width, inset.height, pageres, System.Math.Min(Screen.width, Screen.height));
+		guiControl.buttoncalculations(inset.width, inset.height, guiControl.pageres, System.Math.Min(Screen.width, Screen.height));
 		button.pixelInset = new Rect(inset.x, inset.y, guiControl.xdashval, guiControl.xdashval / guiControl.xval);
 		return button;
 	}

@@ -11,7 +11,7 @@ public class guiControl : MonoBehaviour {
 	
 	public static float buttonwidth;
 	public static float buttonheight;
-	public static float pageres;
+	public static float pageres = 480;
 	public static float minscreen;
 	
 	public static void xfun(float buttonwidth,float buttonheight)
