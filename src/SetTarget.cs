@@ -28,7 +28,7 @@ public class SetTarget : MonoBehaviour {
 	}
 	void MovingControls(Vector2 position)
 	{
-		if(closeButton.GetScreenRect().Contains(position)&&closeButton.gameObject.activeInHierarchy)
+		if(closeButton!=null&&closeButton.GetScreenRect().Contains(position)&&closeButton.gameObject.activeInHierarchy)
 			{
 				Time.timeScale=1;
 				Application.targetFrameRate = 60; 

@@ -94,7 +94,8 @@ public class JobTests
 	[Fact]
 	public void TargetPopupPausesUntilItsCloseButtonIsClicked()
 	{
-		Play("Target", "wait 2.1", "click 10 10");
+		Play("Target", "click 10 10", "wait 2.1", "click 10 10");
+		Assert.Equal(0, Logged("Null"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.False(Get("GunView").activeInHierarchy);
 		Run("click 1050 600");
