@@ -26,20 +26,20 @@ public class BribeviaLoading : MonoBehaviour
 			"delay",
 			2
 		}));
-		base.InvokeRepeating("loadingprogress", 1f, 0.5f);
+		InvokeRepeating("loadingprogress", 1f, 0.5f);
 	}
 
 	private void Update()
 	{
-		base.transform.Rotate(Vector3.back * 3f);
+		transform.Rotate(Vector3.back * 3f);
 	}
 
 	private void loadingprogress()
 	{
-		this.loadingTxt.text = this.loadingTxt.text + ".";
-		if (this.loadingTxt.text.Length > 10)
+		loadingTxt.text = loadingTxt.text + ".";
+		if (loadingTxt.text.Length > 10)
 		{
-			this.loadingTxt.text = "Loading.";
+			loadingTxt.text = "Loading.";
 		}
 	}
 }
