@@ -20,8 +20,7 @@ public class camaction : MonoBehaviour {
 		if (GameObject.FindWithTag("Enemy")!=null)
 		{
 			Vector3 position = new Vector3(GameObject.FindWithTag("Enemy").transform.position.x,GameObject.FindWithTag("Enemy").transform.position.y+2,GameObject.FindWithTag("Enemy").transform.position.z);
-			Vector3 lerp = Vector3.Lerp(transform.position, position , 8 * Time.deltaTime);
-			transform.position = lerp;
+			transform.position = Vector3.Lerp(transform.position, position , 8 * Time.deltaTime);
 			transform.LookAt(GameObject.FindWithTag("Enemy").transform);
 			Time.timeScale = .2f;
 		}
