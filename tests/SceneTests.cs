@@ -8,12 +8,12 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test plays a scene of the example with its commands.
-public class JobTests
+public class SceneTests
 {
 	static readonly string[] Guns = { gameEnum.GunNumber1, gameEnum.GunNumber2, gameEnum.GunNumber3, gameEnum.GunNumber4, gameEnum.GunNumber5 };
 	readonly StringWriter log = new StringWriter();
 
-	public JobTests()
+	public SceneTests()
 	{
 		Console.SetOut(log);
 		GoogleIAB.boughtInTest.Clear();
