@@ -14,7 +14,7 @@ public class SetTarget : MonoBehaviour {
 		closeButton=GUIUtils.FindAndFit("closeButton");
 		
 		GunView=GameObject.Find("GunView");
-		GunView.gameObject.SetActive(false);
+		GunView.SetActive(false);
 
 		Time.timeScale=0;
 		Application.targetFrameRate = 0; 
@@ -33,7 +33,7 @@ public class SetTarget : MonoBehaviour {
 				Time.timeScale=1;
 				Application.targetFrameRate = 60; 
 				gameObject.SetActive(false);
-				GunView.gameObject.SetActive(true);
+				GunView.SetActive(true);
 			}
 	}
 	

@@ -28,7 +28,6 @@ public class GameObject : Object
 		Engine.scene.Add(this);
 	}
 
-	public GameObject gameObject => this;
 	public bool activeInHierarchy => active;
 	public GUIText guiText => GetComponent<GUIText>();
 	public static GameObject Find(string name) => Engine.scene.Find(thing => thing.active && thing.name == name);
